@@ -49,20 +49,20 @@ public class CommandTests
   [Fact]
   public void ImportWithoutASourceConfigurationPromptsAndImportsNothing()
   {
-    string prompt = null;
+    bool prompted = false;
     var timer = new Timer { Interval = 500 };
     timer.Tick += (sender, e) =>
     {
       foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
       {
-        prompt = form.GetType().Name;
+        prompted = true;
         form.Close();
       }
     };
     timer.Start();
     Assert.True(Click("ID_IMPORT_FAB_MAJ", Open(Missing)));
     timer.Stop();
-    Assert.NotNull(prompt);
+    Assert.True(prompted);
     Assert.DoesNotContain("Import job", m_output.ToString());
   }
 }
